@@ -1297,8 +1297,8 @@ public class gameplay : MonoBehaviour
     IEnumerator successwait()
     {
         yield return new WaitForSeconds(2);
-        TotalScore = PlayerPrefs.GetInt("TotalScore");
-        PlayerPrefs.SetInt("TotalScore", TotalScore + 300);
+        TotalScore = PlayerPrefs.GetInt("Totalscore");
+        PlayerPrefs.SetInt("Totalscore", TotalScore + 300);
         Success.SetActive(true);
         // Clearing the bar here stops the fill check in Update from seeing a full bar during the
         // 4-second wait.
@@ -1449,8 +1449,8 @@ public class gameplay : MonoBehaviour
     /// </summary>
     public void ifVideoWatched()
     {
-        TotalScore = PlayerPrefs.GetInt("TotalScore");
-        PlayerPrefs.SetInt("TotalScore", TotalScore + 300);
+        TotalScore = PlayerPrefs.GetInt("Totalscore");
+        PlayerPrefs.SetInt("Totalscore", TotalScore + 300);
     }
     public void ifVideoNotWatched()
     {
