@@ -76,14 +76,15 @@ int j;
 			}
 			if (end == true)
 			{
-				// j makes popshow fire once per meal; ragdolDestroy resets it.
+				// j makes popshow fire, and the carcass go, once per meal; ragdolDestroy resets it.
 				if (j == 0) {
 					popshow = true;
 					j = 1;
 				}
 				eatbtn.SetActive (false);
-				if (ragdol != null) 
+				if (ragdol != null && j == 1) 
 				{
+					j = 2;
 					ragdol.GetComponent<Rigidbody> ().useGravity = true;
 					StartCoroutine (ragdolDestroy ());
 					// Checked before adding, so 190 health becomes 230.

@@ -112,6 +112,7 @@ public class gameplay : MonoBehaviour
     int positionFlag;
     int sky;
     int time;
+    int leavesTime;
     /// <summary>
     /// Statics outlive a scene reload, so the per-level kill counters and flags are zeroed here.
     /// Otherwise a Restart would carry the previous attempt's counts into the new one.
@@ -291,9 +292,10 @@ public class gameplay : MonoBehaviour
         }
 
         // Leaves appear at every 80 seconds of counted time. At 0 they are skipped, so none appear
-        // at the start.
-        if (time % 80 == 0 && time != 0)
+        // at the start. leavesTime starts them once for each such second.
+        if (time % 80 == 0 && time != 0 && time != leavesTime)
         {
+            leavesTime = time;
             StartCoroutine(Activeleaves());
         }
         else if (leaf == false)
@@ -329,13 +331,13 @@ public class gameplay : MonoBehaviour
             restart = PlayerPrefs.GetInt("Restart");
             positionFlag = 1;
         }
-        // Restoring the saved position happens at most once per level. positionFlag stays 1 until
-        // CompleteMission clears it.
+        // Restoring the saved position happens at most once per level, and not on levels 4 and 9.
+        // positionFlag stays 1 until CompleteMission clears it.
         if (startlevel > 1)
         {
             if (positionFlag == 0)
             {
-                if (restart == 0 || Currentlevel != 4 || Currentlevel != 9)
+                if (restart == 0 && Currentlevel != 4 && Currentlevel != 9)
                 {
 
                     Tiger[0].transform.localPosition = new Vector3(getPosx, getPosy, getPosz);
@@ -345,9 +347,9 @@ public class gameplay : MonoBehaviour
         }
 
 
-        // Levels 9 and 10 are played with Tiger[3], so the main tiger is hidden every frame on
+        // Levels 9 to 11 are played with Tiger[3], so the main tiger is hidden every frame on
         // those levels.
-        if (Currentlevel == 9 || Currentlevel == 10)
+        if (Currentlevel == 9 || Currentlevel == 10 || Currentlevel == 11)
         {
 
             Tiger[0].gameObject.SetActive(false);
@@ -1080,14 +1082,14 @@ public class gameplay : MonoBehaviour
                     lvltxt.text = (lvlimg.fillAmount * 100).ToString() + "%";
                 }
 
-                // At 0.1 per kill, about ten kills are needed.
+                // At 0.1 per kill, about ten kills are needed, here and on levels 15, 17 and 18.
                 if (Currentlevel == 14)
                 {
                     lvlimg.fillAmount += .1f;
                     lvltxt.text = (lvlimg.fillAmount * 100).ToString() + "%";
                 }
 
-                if (Currentlevel == 15)
+                if (Currentlevel == 15 || Currentlevel == 17 || Currentlevel == 18)
                 {
                     lvlimg.fillAmount += .1f;
                     lvltxt.text = (lvlimg.fillAmount * 100).ToString() + "%";

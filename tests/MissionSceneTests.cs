@@ -81,6 +81,9 @@ public class MissionSceneTests : IDisposable
         Assert.Equal(Enumerable.Range(29, 7), ActiveEnemies());
         Assert.True(game.Tiger[3].gameObject.activeSelf);
         Assert.False(player.activeSelf);
+        Start(11);
+        Play("1");
+        Assert.False(player.activeSelf);
     }
 
     static int[] ActiveEnemies() => Enumerable.Range(0, game.Enemy.Length).Where(n => game.Enemy[n].activeSelf).ToArray();
@@ -94,6 +97,9 @@ public class MissionSceneTests : IDisposable
         Assert.Equal("300", game.totalScoreScene.text);
         Assert.Equal(0.8f, game.lvlimg.fillAmount);
         Assert.Equal("80%", game.lvltxt.text);
+        Start(17);
+        Play("kill deer", "1");
+        Assert.Equal(0.1f, game.lvlimg.fillAmount);
     }
 
     [Fact]
@@ -182,6 +188,9 @@ public class MissionSceneTests : IDisposable
     {
         Start();
         Play("move 5 0 7", "1");
+        // The program quits and starts again: PlayerPrefs are saved and read back from the file.
+        PlayerPrefs.Save();
+        PlayerPrefs.path = PlayerPrefs.path;
         MissionScene.Start();
         Play("61");
         Assert.Equal(new Vector3(5, 0, 7), game.Tiger[0].position);
@@ -195,6 +204,7 @@ public class MissionSceneTests : IDisposable
         Assert.Equal(AmbientMode.Trilight, RenderSettings.ambientMode);
         Play("5040"); // 85 s
         Assert.True(game.Leaves.activeSelf);
+        Assert.Equal(1, Routines());
         Play("2400"); // 125 s
         Assert.False(game.Leaves.activeSelf);
         Play("3400"); // 181.7 s
@@ -206,6 +216,9 @@ public class MissionSceneTests : IDisposable
         Assert.Equal("night", RenderSettings.skybox.name);
         Assert.Equal(AmbientMode.Skybox, RenderSettings.ambientMode);
     }
+
+    // The coroutines that the scene's scripts are running.
+    static int Routines() => ((System.Collections.ICollection)typeof(Host).GetField("routines", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count;
 
     [Fact]
     public void AnimalInfoShowsTheGridThenOneAnimalThenTheSceneAgain()
@@ -289,11 +302,11 @@ public class MissionSceneTests : IDisposable
         Assert.False(eater.eatbtn.activeSelf);
         Play("kill deer", "1");
         Assert.True(eater.eatbtn.activeSelf);
-        Play("click Eat", "1");
+        Play("kill deer", "click Eat", "1");
         Assert.Equal("Eating", clip);
         Play("185");
-        Assert.Equal(220, status.health);
-        Assert.Null(GameObject.FindGameObjectWithTag("ragdol"));
+        Assert.Equal(140, status.health);
+        Assert.Single(Host.objects, o => o.tag == "ragdol");
         Assert.True(eatgameplay.popshow);
     }
 
