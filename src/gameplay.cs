@@ -1022,8 +1022,7 @@ public class gameplay : MonoBehaviour
                     lvlimg.fillAmount += .8f;
                     // The label shows the fill as a percentage. After the first 0.8 step it reads
                     // "80%".
-                    float PPPP = lvlimg.fillAmount * 100;
-                    lvltxt.text = PPPP.ToString() + "%";
+                    lvltxt.text = (lvlimg.fillAmount * 100).ToString() + "%";
                 }
 
                 if (Currentlevel == 2)
