@@ -1422,13 +1422,13 @@ public class gameplay : MonoBehaviour
     public void ShowAd(string zone = "rewardedVideo")
     {
         ShowOptions options = new ShowOptions();
-        options.resultCallback = AdCallbackhanler;
+        options.resultCallback = AdCallbackHandler;
         if (Advertisement.IsReady(zone))
         {
             Advertisement.Show(zone, options);
         }
     }
-    void AdCallbackhanler(ShowResult result)
+    void AdCallbackHandler(ShowResult result)
     {
         switch (result)
         {
