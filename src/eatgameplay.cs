@@ -24,8 +24,8 @@ public class eatgameplay : MonoBehaviour {
 		eatscript=FindObjectOfType(typeof(eat)) as eat;
 	}
 
-	int i;
-int j;
+	int pickFlag;
+	int mealStep;
 	void Update () 
 	{
 	
@@ -76,15 +76,15 @@ int j;
 			}
 			if (end == true)
 			{
-				// j makes popshow fire, and the carcass go, once per meal; ragdolDestroy resets it.
-				if (j == 0) {
+				// mealStep makes popshow fire, and the carcass go, once per meal; ragdolDestroy resets it.
+				if (mealStep == 0) {
 					popshow = true;
-					j = 1;
+					mealStep = 1;
 				}
 				eatbtn.SetActive (false);
-				if (ragdol != null && j == 1) 
+				if (ragdol != null && mealStep == 1) 
 				{
-					j = 2;
+					mealStep = 2;
 					ragdol.GetComponent<Rigidbody> ().useGravity = true;
 					StartCoroutine (ragdolDestroy ());
 					// Checked before adding, so 190 health becomes 230.
@@ -108,11 +108,11 @@ int j;
 				player.GetComponent<StatusC> ().mana += 0.06f;
 			}
 		}
-		if (Pick.PickAnimal && i==0) 
+		if (Pick.PickAnimal && pickFlag==0) 
 		{
 			anim.Play ("Eating");
 			StartCoroutine (ragdolDestroy1 ());
-			i = 1;
+			pickFlag = 1;
 		}
 	}
 
@@ -123,7 +123,7 @@ int j;
 		Destroy (ragdol);
 		end = false;
 		eat.press = false;
-		j = 0;
+		mealStep = 0;
 	}
 	IEnumerator ragdolDestroy1()
 	{
