@@ -1007,8 +1007,7 @@ public class gameplay : MonoBehaviour
         // flag is lowered at the end so a kill counts once.
         if (Isdead)
         {
-            int prevScore = PlayerPrefs.GetInt("Totalscore");
-            PlayerPrefs.SetInt("Totalscore", prevScore + 300);
+            PlayerPrefs.SetInt("Totalscore", PlayerPrefs.GetInt("Totalscore") + 300);
             TotalScore = PlayerPrefs.GetInt("Totalscore");
             totalScoreScene.text = TotalScore.ToString();
 
